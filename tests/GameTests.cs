@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 public class GameTests {
@@ -12,6 +13,30 @@ public class GameTests {
     static void NewBoard() {
         grid.WordCount = 0;
         Host.Open(1);
+    }
+
+    // the level-complete menu, as winconditions shows it, with its buttons started
+    static void Complete() {
+        grid.WordCount = 0;
+        Engine.Frame();
+        Engine.Frame();
+    }
+
+    static void Drag(string word) {
+        var cells = Locate(word);
+        Host.Command("drag " + cells[0] + " " + cells[1]);
+    }
+
+    static string Log(Action action) {
+        var console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try {
+            action();
+        } finally {
+            Console.SetOut(console);
+        }
+        return log.ToString();
     }
 
     static string Letter(int row, int col) => GameObject.Find(row + "-" + col)?.GetComponentInChildren<TextMesh>().text;
@@ -51,5 +76,82 @@ public class GameTests {
         Assert.NotNull(Letter(14, 14));
         Assert.Null(Letter(15, 0));
         Assert.All(words, word => Assert.NotNull(Locate(word)));
+    }
+
+    [Fact]
+    public void DraggingOverAWordEitherWayStrikesItsPlateAndOverANonWordChangesNothing() {
+        NewBoard();
+        var cube = GameObject.Find("0-0").GetComponentInChildren<TextMesh>().gameObject;
+        Host.Command("drag 0-0 0-1"); // two letters: no plate's word
+        Assert.Equal(12, grid.WordCount);
+        Assert.All(Host.plates, plate => Assert.Null(plate.GetComponent<TextMesh>().font));
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Highlighter"));
+        Assert.Empty(GameObject.FindGameObjectsWithTag("OriginHighlighter"));
+        Assert.Null(cube.GetComponentInChildren<SpriteRenderer>());
+        for (int i = 0; i < 2; i++) {
+            var text = Host.plates[i].GetComponent<TextMesh>();
+            var cells = Locate(text.text);
+            if (i == 1) Array.Reverse(cells); // from its end to its start
+            Host.Command("drag " + cells[0] + " " + cells[1]);
+            Assert.Equal("BPtypewriteStrikethrough", text.font?.name);
+            Assert.Equal("strikethrough", Host.plates[i].GetComponent<MeshRenderer>().material.name);
+            Assert.Equal(11 - i, grid.WordCount);
+            foreach (var cell in cells) {
+                var highlighter = GameObject.Find(cell).GetComponentInChildren<TextMesh>().gameObject.GetComponentInChildren<SpriteRenderer>();
+                Assert.Equal("Untagged", highlighter.gameObject.tag);
+            }
+        }
+    }
+
+    [Fact]
+    public void TwoDigitCellNamesSelectTheLettersBetween() {
+        NewBoard();
+        foreach (var (from, to) in new[] { ((12, 3), (3, 12)), ((12, 13), (12, 3)) }) {
+            int dr = Math.Sign(to.Item1 - from.Item1), dc = Math.Sign(to.Item2 - from.Item2);
+            int n = Math.Max(Math.Abs(to.Item1 - from.Item1), Math.Abs(to.Item2 - from.Item2));
+            var letters = string.Concat(Enumerable.Range(0, n + 1).Select(k => Letter(from.Item1 + dr * k, from.Item2 + dc * k)));
+            Host.Command($"drag {from.Item1}-{from.Item2} {to.Item1}-{to.Item2}");
+            Assert.Equal(letters, InputController.selectedword);
+        }
+    }
+
+    [Fact]
+    public void LevelCompleteMenuPopsUpOnceTheLastWordIsFound() {
+        NewBoard();
+        foreach (var plate in Host.plates) {
+            Assert.Null(GameObject.Find("levelcomplete"));
+            Drag(plate.GetComponent<TextMesh>().text);
+        }
+        Assert.NotNull(GameObject.Find("levelcomplete"));
+    }
+
+    [Fact]
+    public void RestartShowsTheVideoAdThenANewBoard() {
+        NewBoard();
+        Advertisement.isInitialized = false; // Restart's own Start initialises them
+        Complete();
+        var log = Log(() => Host.Command("restart"));
+        Assert.Contains("Advertisement: showing the \"video\" ad", log);
+        Assert.Equal(12, grid.WordCount);
+        Assert.Null(GameObject.Find("levelcomplete"));
+        Assert.All(Host.plates, plate => Assert.Null(plate.GetComponent<TextMesh>().font));
+    }
+
+    [Fact]
+    public void QuitStopsTheHost() {
+        NewBoard();
+        Complete();
+        Host.Command("quit");
+        Assert.True(Engine.quit);
+        Engine.quit = false;
+    }
+
+    [Fact]
+    public void AdShowsTheVideoOnAPressOnceAdsAreInitialised() {
+        NewBoard();
+        Assert.Contains("Advertisement: showing the \"video\" ad", Log(() => Host.Command("ad")));
+        Advertisement.isInitialized = false;
+        Assert.Contains("something not right here.", Log(() => Host.Command("ad")));
+        Assert.Equal("", Log(() => GameObject.Find("Ad").GetComponent<admanager>().ShowAd())); // no press
     }
 }
