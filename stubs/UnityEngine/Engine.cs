@@ -12,7 +12,7 @@ namespace UnityEngine {
 
         public static Action[] scenes = new Action[0]; // the build's scenes by index, each builds its objects
         public static int scene = -1; // the loaded scene
-        public static float time;
+        internal static float time;
         public const float step = 0.02f;
         public static bool quit; // Application.Quit was called: the host stops
 

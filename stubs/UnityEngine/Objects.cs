@@ -43,8 +43,6 @@ namespace UnityEngine {
 
         public GameObject gameObject => this;
 
-        public bool activeSelf => active;
-
         public bool activeInHierarchy => inScene && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) => active = value;
