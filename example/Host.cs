@@ -72,7 +72,7 @@ public static class Host {
         return button;
     }
 
-    static GameObject Letter(string cell) => GameObject.Find(cell)?.GetComponentInChildren<TextMesh>()?.gameObject;
+    public static GameObject Letter(string cell) => GameObject.Find(cell)?.GetComponentInChildren<TextMesh>()?.gameObject;
 
     // the word find as the screen shows it: row 14 on top, then the plates
     static void Show() {

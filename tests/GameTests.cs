@@ -39,7 +39,7 @@ public class GameTests {
         return log.ToString();
     }
 
-    static string Letter(int row, int col) => GameObject.Find(row + "-" + col)?.GetComponentInChildren<TextMesh>().text;
+    static string Letter(int row, int col) => Host.Letter(row + "-" + col)?.GetComponent<TextMesh>().text;
 
     // the first and the last cell of a straight line of letters that reads word, or null
     static string[] Locate(string word) {
@@ -81,7 +81,7 @@ public class GameTests {
     [Fact]
     public void DraggingOverAWordEitherWayStrikesItsPlateAndOverANonWordChangesNothing() {
         NewBoard();
-        var cube = GameObject.Find("0-0").GetComponentInChildren<TextMesh>().gameObject;
+        var cube = Host.Letter("0-0");
         Host.Command("drag 0-0 0-1"); // two letters: no plate's word
         Assert.Equal(12, grid.WordCount);
         Assert.All(Host.plates, plate => Assert.Null(plate.GetComponent<TextMesh>().font));
@@ -97,7 +97,7 @@ public class GameTests {
             Assert.Equal("strikethrough", Host.plates[i].GetComponent<MeshRenderer>().material.name);
             Assert.Equal(11 - i, grid.WordCount);
             foreach (var cell in cells) {
-                var highlighter = GameObject.Find(cell).GetComponentInChildren<TextMesh>().gameObject.GetComponentInChildren<SpriteRenderer>();
+                var highlighter = Host.Letter(cell).GetComponentInChildren<SpriteRenderer>();
                 Assert.Equal("Untagged", highlighter.gameObject.tag);
             }
         }
