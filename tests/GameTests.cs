@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -76,6 +77,22 @@ public class GameTests {
         Assert.NotNull(Letter(14, 14));
         Assert.Null(Letter(15, 0));
         Assert.All(words, word => Assert.NotNull(Locate(word)));
+        // words of up to eight letters, board after board: none runs past the grid, none waits for room for ever
+        var longwords = Path.GetTempFileName();
+        File.WriteAllText(longwords, "elephant;mountain;computer;hospital;apple;river;stone;cloud;garden;window;candle;forest");
+        var wordpoolfile = Host.wordpoolfile;
+        Host.wordpoolfile = longwords;
+        try {
+            for (int i = 0; i < 100; i++) {
+                bool laid = false;
+                Assert.DoesNotContain("Exception", Log(() => laid = Task.Run(NewBoard).Wait(5000)));
+                Assert.True(laid, "the board is still being laid");
+            }
+        } finally {
+            Host.wordpoolfile = wordpoolfile;
+            File.Delete(longwords);
+        }
+        Assert.All(Host.plates, plate => Assert.NotNull(Locate(plate.GetComponent<TextMesh>().text)));
     }
 
     [Fact]

@@ -155,7 +155,7 @@ public class grid : MonoBehaviour {
             }
             if (rand1 - chars.Length < 0) {
                 int c = chars.Length - rand1;
-                rand = 4; // right
+                rand = 7; // left, back to the edge
                 rand1 += c;
             }
             if (rand2 - chars.Length < 0) {
@@ -186,7 +186,7 @@ public class grid : MonoBehaviour {
                     int whilerun = 0;
                     while (whilerun < chars.Length) { // making sure this entire word fits by coming up with entirely new permutations if one of them doesn't
                         
-                        if (blacklist.Contains(tiler)) {
+                        if (tiler == null || blacklist.Contains(tiler)) { // off the grid or taken
                             xval = Random.Range(0, 13);
                             yval = Random.Range(0, 13);
                             if (xval + chars.Length > 15) { // if end goes out of bounds with x vals , check up
@@ -241,6 +241,7 @@ public class grid : MonoBehaviour {
                             if (blacked==3) // reset the counter, it will loop until chars fit
                             {
                                 blacked = 0;
+                                rand = Random.Range(0, 8); // every third try any direction, so a free line is found
                             }
 
                         }
