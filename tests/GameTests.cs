@@ -10,9 +10,10 @@ using Xunit;
 
 public class GameTests {
 
-    // scene 1 after its first frame, with the count a new game starts from
+    // scene 1 after its first frame, with the statics a new game starts from
     static void NewBoard() {
         grid.WordCount = 0;
+        InputController.wordarray = null;
         Host.Open(1);
     }
 
@@ -99,6 +100,10 @@ public class GameTests {
     public void DraggingOverAWordEitherWayStrikesItsPlateAndOverANonWordChangesNothing() {
         NewBoard();
         var cube = Host.Letter("0-0");
+        Engine.Press(cube); // a click before any drag: one letter, no plate's word
+        Engine.Release(cube);
+        Engine.Frame();
+        Assert.Empty(GameObject.FindGameObjectsWithTag("OriginHighlighter"));
         Host.Command("drag 0-0 0-1"); // two letters: no plate's word
         Assert.Equal(12, grid.WordCount);
         Assert.All(Host.plates, plate => Assert.Null(plate.GetComponent<TextMesh>().font));

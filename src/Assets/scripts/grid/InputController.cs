@@ -259,6 +259,7 @@ public class InputController : MonoBehaviour {
 
         wordstartcoord = pieces.transform.parent.name.ToCharArray();
         FindWordStart();
+        wordarray = new[] { pieces.GetComponent<TextMesh>().text }; // a press alone selects its own letter
 
 
         linestartpoint = pieces.transform.position; // the vector position of the line from here
