@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -13,6 +14,7 @@ public class GameTests {
     // scene 1 after its first frame, with the statics a new game starts from
     static void NewBoard() {
         grid.WordCount = 0;
+        InputController.wordplatelist.Clear();
         InputController.wordarray = null;
         Host.Open(1);
     }
@@ -123,6 +125,13 @@ public class GameTests {
                 Assert.Equal("Untagged", highlighter.gameObject.tag);
             }
         }
+        // Unity calls the letter cubes' Updates in no set order: here the last cube's sees the release first
+        var ends = Locate(Host.plates[2].GetComponent<TextMesh>().text);
+        Engine.Press(Host.Letter(ends[0]));
+        Engine.Enter(Host.Letter(ends[1]));
+        Engine.Release(Host.Letter(ends[0]));
+        typeof(InputController).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Host.Letter("14-14").GetComponent<InputController>(), null);
+        Assert.Equal(9, grid.WordCount);
     }
 
     [Fact]

@@ -7,7 +7,7 @@ public class InputController : MonoBehaviour {
 
     public static bool wordfound = false;
 
-    public List<string> wordplatelist;
+    public static List<string> wordplatelist = new List<string>(); // the plates' words, for every letter cube
     public List<string> tilecoordname;
 
     public List<string> leavehl;
