@@ -433,12 +433,11 @@ public class InputController : MonoBehaviour {
         if (truewordstartrow > truewordendrow) {
             checkdown = true;
             int rowdown = truewordstartrow - truewordendrow + 1;  //check the distance vertical
-            int rowcheck = rowdown;
-            rowcheckdown = new int[rowcheck];
+            rowcheckdown = new int[rowdown];
             rowchecklength = rowcheckdown.Length;
             int startrow = truewordstartrow;
             while (startrow > truewordendrow) {
-                for (int i = 0; i < rowcheck; i++) {
+                for (int i = 0; i < rowdown; i++) {
                     rowcheckdown[i] = startrow;
                     startrow--;
                 }
@@ -452,13 +451,13 @@ public class InputController : MonoBehaviour {
         {
 
             checkright = true;
-            int coldleft = truewordstartcol - truewordendcol - 1;  //check the distance horizontal
-            int rogled = coldleft * -1;
-            rowcheckright = new int[rogled];
+            int coldright = truewordstartcol - truewordendcol - 1;  //check the distance horizontal
+            int colright = coldright * -1;
+            rowcheckright = new int[colright];
             rowchecklength = rowcheckright.Length;
             int startcol = truewordstartcol;
             while (startcol < truewordendcol) {
-                for (int i = 0; i < rogled; i++) {
+                for (int i = 0; i < colright; i++) {
                     rowcheckright[i] = startcol;
                     startcol++;
                 }
@@ -471,13 +470,12 @@ public class InputController : MonoBehaviour {
         {
 
             checkleft = true;
-            int coldright = truewordstartcol - truewordendcol + 1;  //check the distance horizontal
-            int ogriher = coldright;
-            rowcheckleft = new int[ogriher];
+            int colleft = truewordstartcol - truewordendcol + 1;  //check the distance horizontal
+            rowcheckleft = new int[colleft];
             rowchecklength = rowcheckleft.Length;
             int startcol = truewordstartcol;
             while (startcol > truewordendcol) {
-                for (int i = 0; i < ogriher; i++) {
+                for (int i = 0; i < colleft; i++) {
                     rowcheckleft[i] = startcol;
                     startcol--;
                 }
