@@ -230,8 +230,8 @@ public class InputController : MonoBehaviour {
             var line = l.AddComponent<LineRenderer>();
             line.material = linematerial;
             line.SetPositions(new[] { linestartpoint, lineendpoint});
-            line.startWidth = 1.5f;
-            line.endWidth = 1.5f;
+            line.startWidth = linewidth;
+            line.endWidth = linewidth;
 
 
 
