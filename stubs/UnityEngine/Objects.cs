@@ -41,8 +41,6 @@ namespace UnityEngine {
             Engine.objects.Add(this); // a new object joins the loaded scene
         }
 
-        public GameObject gameObject => this;
-
         public bool activeInHierarchy => inScene && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value) => active = value;

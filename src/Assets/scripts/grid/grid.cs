@@ -86,10 +86,10 @@ public class grid : MonoBehaviour {
                 GameObject tileobject = Instantiate(spriteHolder,
                     position, Quaternion.identity);
                 var cellname = j + "-" + k;// row and column coordinates
-                tileobject.gameObject.name = cellname;
+                tileobject.name = cellname;
                 tileselector = Random.Range(0, 26);
 
-                var pos = new Vector3(tileobject.transform.position.x, tileobject.transform.position.y, tileobject.transform.position.z);
+                var pos = tileobject.transform.position;
                 GameObject the3dcube = Instantiate(tileprefab, new Vector3(pos.x, pos.y, pos.z-1), Quaternion.identity);
                 the3dcube.transform.parent = tileobject.transform;
                 var rand = chars[tileselector];
@@ -111,9 +111,9 @@ public class grid : MonoBehaviour {
         // pull the words into the list to be dealt with
         for (int i = 0; i < addthewords.Length; i++) {
 
-           var random = Random.Range(0, (thewords.Length));
+           var random = Random.Range(0, thewords.Length);
             if (!wordblacklist.Contains(random)) {
-                addthewords[i] = (thewords[random]);
+                addthewords[i] = thewords[random];
                 wordblacklist.Add(random);
             }
             else
