@@ -78,10 +78,10 @@ public class grid : MonoBehaviour {
         cellScale.x = newcellsize.x / cellSize.x;
         cellScale.y = newcellsize.y / cellSize.y;
         cellSize = newcellsize;
-        spriteHolder.transform.localScale = new Vector2(cellScale.x, cellScale.y);
+        spriteHolder.transform.localScale = cellScale;
         for (int j = 0; j < rows; j++) {
             for (int k = 0; k < cols; k++) {
-                Vector2 position = new Vector2((k * cellSize.x) + (gridOffset.x),
+                Vector2 position = new Vector2((k * cellSize.x) + gridOffset.x,
                     (j * cellSize.y) + gridOffset.y);
                 GameObject tileobject = Instantiate(spriteHolder,
                     position, Quaternion.identity);
@@ -104,8 +104,8 @@ public class grid : MonoBehaviour {
         string[] thewords; // wordpool
         thewords=  wordpool.text.Split(';');
         wordlistsize = thewords.Length;
-        int check = 12; // total words.
-        string[] addthewords = new string[check];
+        int totalwords = 12; // total words.
+        string[] addthewords = new string[totalwords];
 
 
         // pull the words into the list to be dealt with
